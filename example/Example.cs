@@ -85,7 +85,7 @@ public static class Example
     static void Play()
     {
         var boats = new HashSet<GameObject>();
-        for (int frame = 1; SceneManager.loading == null; frame++)
+        for (int frame = 1; SceneManager.loading == null && frame < 9999; frame++)
         {
             if (frame % 40 == 0)
             {

@@ -43,17 +43,17 @@ public class GameTests
         Assert.InRange(at.y, -3.4f, -2.6f);
         Assert.InRange(at.z, -1, 0);
         GameObject.Find("BoatSpawner").transform.position = new Vector3(0, 1.5f, 0);
-        Engine.Step(2);
+        for (int i = 0; i < 9; i++) Engine.Step(2);
         Engine.Step(0);
         var boats = All<Boat>();
-        Assert.InRange(boats[1].transform.position.z, -0.6f, -0.2f);
+        Assert.All(boats.Skip(1), b => Assert.InRange(b.transform.position.z, -0.6f, -0.2f));
         Assert.InRange(boats[0].GetComponent<Rigidbody2D>().velocity.x, -2, -1);
         Assert.InRange(boats[1].GetComponent<Rigidbody2D>().velocity.x, 1, 2);
         Touch(boats[0], "BoxTrigger");
         Touch(boats[0], "SupplyBox");
         Assert.Equal(1, boats[0].GetComponent<ParticleSystem>().played);
         boats[0].SendMessage("OnBecameInvisible");
-        Assert.Single(All<Boat>());
+        Assert.Equal(9, All<Boat>().Length);
     }
 
     // Parachutes, supply boxes and hearts.

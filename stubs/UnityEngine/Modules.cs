@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's UI, scene and audio modules.
 namespace UnityEngine.UI { public class Text : Component { public string text; } }
 
-namespace UnityEngine.Audio { public class AudioMixer : Object { } }
+namespace UnityEngine.Audio { public class AudioMixer { } }
 
 namespace UnityEngine.SceneManagement
 {

@@ -30,7 +30,7 @@ public class GameTests
         Assert.EndsWith($"Scene MainMenu\nScore: {GameManager.score}, hp 0, music kept: True\nQuit: True\n", text);
     }
 
-    // Spawning (the timer restarts: boat 2 is the one at x 0) and boats.
+    // Spawning (the timer restarts: boats 2-10 are at x 0) and boats.
     [Fact]
     public void Boats()
     {

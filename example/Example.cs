@@ -18,10 +18,10 @@ public static class Example
         SceneManager.loading = null;
     }
 
-    public static MenuManager MainMenu()
+    public static void MainMenu()
     {
         new GameObject("Music").AddComponent<StaticGameSound>();
-        return HowTo().Set("scoreTxt", new GameObject("Score").AddComponent<Text>());
+        HowTo().Set("scoreTxt", new GameObject("Score").AddComponent<Text>());
     }
 
     public static MenuManager HowTo() => new GameObject("Menu").AddComponent<MenuManager>();

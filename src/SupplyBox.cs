@@ -4,6 +4,7 @@ using UnityEngine.UI;
 public class SupplyBox : MonoBehaviour
 {
     private Rigidbody2D boxRb;
+    private bool landed;
 
     // Start is called before the first frame update
     void Start()
@@ -23,10 +24,11 @@ public class SupplyBox : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("Boat"))
+        if (col.gameObject.CompareTag("Boat") && !landed)
         {
+            landed = true;
             AddScore();
-            // Destroyed right after scoring so the same box cannot also trigger a lost life.
+            // Destroy waits for the frame's end, so landed blocks a lost life.
             Destroy(gameObject);
         }
 
@@ -38,6 +40,9 @@ public class SupplyBox : MonoBehaviour
 
     public void BoxLost()
     {
+        if (landed)
+            return;
+        landed = true;
         GameManager.hp--;
         Destroy(gameObject);
     }

@@ -7,11 +7,7 @@ using static UnityEngine.Object;
 // One class: the engine's state is static.
 public class GameTests
 {
-    public GameTests()
-    {
-        Engine.scene.Clear();
-        StaticGameSound.thisInstance = null;
-    }
+    public GameTests() => Engine.scene.Clear();
 
     static void Touch(GameObject go, string other) => go.SendMessage("OnTriggerEnter2D", GameObject.Find(other).GetComponent<Collider2D>());
 
@@ -71,6 +67,7 @@ public class GameTests
         parachute.SendMessage("AnimEvent");
         Assert.Equal(0, parachute.GetComponent<SpriteRenderer>().color.a);
         Touch(boxes[0], "Boat");
+        Touch(boxes[0], "BoxTrigger");
         Engine.Step(1);
         Assert.Equal("Score: 1", GameObject.Find("Score").GetComponent<Text>().text);
         Assert.Equal(1, parachute.GetComponent<AudioSource>().played);

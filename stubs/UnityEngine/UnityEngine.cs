@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not on these machines): what the scripts call, and a host's frame step.
+// Stand-in for the Unity engine: what the scripts call, and a host's frame step.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,7 +74,6 @@ public class Rigidbody2D : Component { public Vector2 velocity; public float gra
 public class Renderer : Component { public Material material = new(); }
 public class SpriteRenderer : Renderer { public Color color = new(1, 1, 1, 1); }
 
-// Play records what played.
 public class ParticleSystem : Component { public int played; public void Play() => played++; }
 public class AudioSource : Component { public int played; public void Play() => played++; }
 public class Animator : Component { public string played; public void Play(string stateName) => played = stateName; }
@@ -114,7 +113,7 @@ public static class Time { public static float deltaTime, time; }
 public static class Mathf { public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length; }
 public static class Application { public static bool quitRequested; public static void Quit() => quitRequested = true; }
 
-// The host's side: the scene, frames, and fields set as a scene file would.
+// The host's side: the scene, frames, serialized fields.
 public static class Engine
 {
     public static readonly List<GameObject> scene = new();

@@ -32,7 +32,7 @@ public class BoatSpawner : MonoBehaviour
 
         // Jitters height by up to 0.4 either way and pushes z toward the camera by up to 1,
         // varying draw depth.
-        spawnPos = new Vector3(spawnPos.x, transform.position.y + Random.Range(-0.4f, 0.4f), transform.position.z + -Random.value);
+        spawnPos = new Vector3(spawnPos.x, transform.position.y + Random.Range(-0.4f, 0.4f), transform.position.z - Random.value);
 
         // Clamps z so a spawner already far forward does not place boats past -8.
         if (spawnPos.z < -8)
